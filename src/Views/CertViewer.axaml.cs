@@ -46,7 +46,7 @@ namespace ASignClientAvalonia.Views
 
             var file = await storageProvider.SaveFilePickerAsync(new FilePickerSaveOptions
             {
-                Title = Resources.SaveCert,
+                Title = Localization.Assets.Resources.SaveCert,
                 FileTypeChoices = new[] { CertificateFileType }
             });
 
@@ -54,7 +54,7 @@ namespace ASignClientAvalonia.Views
             // appears.
             if (file != null)
             {
-                var msg = Resources.SavedCertFile;
+                var msg = Localization.Assets.Resources.SavedCertFile;
 
                 try
                 {
@@ -72,10 +72,10 @@ namespace ASignClientAvalonia.Views
                 {
                     MetaLogging.Instance().LogError("Exception saving file", x);
                     // The error is logged and the dialog reports failure instead of success.
-                    msg = Resources.SaveCertFileFailed;
+                    msg = Localization.Assets.Resources.SaveCertFileFailed;
                 }
 
-                await new MessageDialog(Resources.SaveCert, msg).ShowDialog(this);
+                await new MessageDialog(Localization.Assets.Resources.SaveCert, msg).ShowDialog(this);
             }
         }
 
@@ -88,7 +88,7 @@ namespace ASignClientAvalonia.Views
         /// Both extensions are offered under one choice; the content is the same DER bytes either
         /// way.
         /// </summary>
-        public static FilePickerFileType CertificateFileType { get; } = new(Resources.Certificate)
+        public static FilePickerFileType CertificateFileType { get; } = new(Localization.Assets.Resources.Certificate)
         {
             Patterns = new[] { "*.cer", "*.crt" }
         };

@@ -1,0 +1,6 @@
+namespace ASignClientAvalonia.ViewModels
+{
+    public class MainViewModel
+    {
+    }
+}
