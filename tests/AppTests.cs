@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using ASignClientAvalonia;
 using ASignClientAvalonia.Classes;
 using ASignClientAvalonia.ViewModels;
 using ASignClientAvalonia.Views;
@@ -10,34 +9,37 @@ using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Xunit;
 
-[assembly: AvaloniaTestApplication(typeof(AppTests))]
+[assembly: AvaloniaTestApplication(typeof(ASignClientAvalonia.Tests.AppTests))]
 
-public class AppTests
+namespace ASignClientAvalonia.Tests
 {
-    public static AppBuilder BuildAvaloniaApp()
+    public class AppTests
     {
-        return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
-    }
+        public static AppBuilder BuildAvaloniaApp()
+        {
+            return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+        }
 
-    [AvaloniaFact]
-    public void StartShowsMainWindowWithMainViewModel()
-    {
-        var desktop = new ClassicDesktopStyleApplicationLifetime();
-        new App { ApplicationLifetime = desktop }.OnFrameworkInitializationCompleted();
+        [AvaloniaFact]
+        public void StartShowsMainWindowWithMainViewModel()
+        {
+            var desktop = new ClassicDesktopStyleApplicationLifetime();
+            new App { ApplicationLifetime = desktop }.OnFrameworkInitializationCompleted();
 
-        var window = Assert.IsType<MainWindow>(desktop.MainWindow);
-        Assert.IsType<MainViewModel>(window.DataContext);
-    }
+            var window = Assert.IsType<MainWindow>(desktop.MainWindow);
+            Assert.IsType<MainViewModel>(window.DataContext);
+        }
 
-    [Fact]
-    public void ConfigFileReadsLogpathOrGivesNull()
-    {
-        var home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-        Assert.Null(new ConfigFile().logpath);
+        [Fact]
+        public void ConfigFileReadsLogpathOrGivesNull()
+        {
+            var home = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Assert.Null(new ConfigFile().logpath);
 
-        Directory.CreateDirectory(Path.Combine(home, "ASignClient"));
-        File.WriteAllText(Path.Combine(home, "ASignClient", "config"), "other=1\nlogpath=/tmp/logs\n");
-        Assert.Equal("/tmp/logs", new ConfigFile().logpath);
+            Directory.CreateDirectory(Path.Combine(home, "ASignClient"));
+            File.WriteAllText(Path.Combine(home, "ASignClient", "config"), "other=1\nlogpath=/tmp/logs\n");
+            Assert.Equal("/tmp/logs", new ConfigFile().logpath);
+        }
     }
 }

@@ -33,12 +33,9 @@ namespace SolviDor.Logging
 
         public void LogError(string message, Exception exception)
         {
-            lock (this)
+            if (logFile != null)
             {
-                if (logFile != null)
-                {
-                    File.AppendAllText(logFile, $"{DateTime.Now:O} ERROR {message}: {exception}{Environment.NewLine}");
-                }
+                File.AppendAllText(logFile, $"{DateTime.Now:O} ERROR {message}: {exception}{Environment.NewLine}");
             }
         }
     }
