@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography.X509Certificates;
-using ASignClientAvalonia.Localization.Assets;
 using SolviDor.Logging;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
