@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Security.Cryptography.X509Certificates;
 using SolviDor.Logging;
 using Avalonia.Controls;
@@ -59,12 +58,7 @@ namespace ASignClientAvalonia.Views
                 {
                     using (var stream = await file.OpenWriteAsync())
                     {
-                        using (var writer = new StreamWriter(stream))
-                        {
-                            // Writes the raw DER bytes straight to the base stream, so no text
-                            // encoding is applied.
-                            writer.BaseStream.Write(cert.RawData, 0, cert.RawData.Length);
-                        }
+                        stream.Write(cert.RawData, 0, cert.RawData.Length);
                     }
                 }
                 catch (Exception x)
